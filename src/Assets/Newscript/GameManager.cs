@@ -36,11 +36,11 @@ public class GameManager
 		iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", (float)9, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
 
 		GameObject.Find ("PS2").renderer.sortingOrder = 10;
-		GameObject.Find ("Icon1").GetComponent<tk2dButton> ();
-		GameObject.Find ("Icon2").GetComponent<tk2dButton> ();
-		GameObject.Find ("Icon3").GetComponent<tk2dButton> ();
-		GameObject.Find ("Icon4").GetComponent<tk2dButton> ();
-		GameObject.Find ("Bottle").GetComponent<tk2dButton> ();
+		GameObject.Find ("Icon1").AddComponent<tk2dButton> ();
+		GameObject.Find ("Icon2").AddComponent<tk2dButton> ();
+		GameObject.Find ("Icon3").AddComponent<tk2dButton> ();
+		GameObject.Find ("Icon4").AddComponent<tk2dButton> ();
+		GameObject.Find ("Bottle").AddComponent<tk2dButton> ();
 		
 		GameObject.Find ("Mechine").AddComponent<tk2dButton> ();
 	}
