@@ -245,11 +245,13 @@ namespace UnityEngine
 			foreach (GameObject g in GameObject.all.ToArray ()) {
 				foreach (Component c in g.components.ToArray ()) {
 					MonoBehaviour behaviour = c as MonoBehaviour;
-					if (behaviour != null && !behaviour.started && !behaviour.destroyed) {
+					if (behaviour == null || behaviour.destroyed)
+						continue;
+					if (!behaviour.started) {
 						behaviour.started = true;
 						behaviour.Call ("Start");
 					}
-					if (behaviour != null && !behaviour.destroyed)
+					if (!behaviour.destroyed)
 						behaviour.Call ("Update");
 				}
 			}
