@@ -52,9 +52,11 @@ public class iTween : MonoBehaviour
 			if (args.ContainsKey ("z")) to.z = Number ("z");
 		}
 		float time = Number ("time"), t = Math.Min (1, (elapsed - Number ("delay")) / time);
-		current = t < 1 ? from + (to - from) * Ease ((EaseType)args ["easetype"], t) : to;
-		if (t < 1)
+		if (t < 1) {
+			current = from + (to - from) * Ease ((EaseType)args ["easetype"], t);
 			return;
+		}
+		current = to;
 		if (args.ContainsKey ("looptype") && (LoopType)args ["looptype"] == LoopType.pingPong) {
 			to = from;
 			from = current;
