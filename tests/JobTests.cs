@@ -36,6 +36,12 @@ public class JobTests
 
 	static bool IsButton (string name) { return GameObject.Find (name).GetComponent<tk2dButton> () != null; }
 
+	static void Once (string line, string printed)
+	{
+		Assert.Contains (line, printed);
+		Assert.Equal (printed.IndexOf (line), printed.LastIndexOf (line));
+	}
+
 	void ToWater (int glass, int flavour) { Play ("tap Glass" + glass, "wait 5", "tap Icon" + flavour, "tap Bottle", "wait 6"); }
 
 	void ToDecoration (int glass, int flavour)
@@ -62,13 +68,13 @@ public class JobTests
 	{
 		Assert.Equal (1, GameManager.Instance.i_GlassSelect);
 		GameManager.Instance.isAdReady = true;
-		Assert.Contains ("sound: SelectSound", Play ("tap Glass2"));
+		Assert.Contains ("sound: SelectSound", Play ("tap Glass1", "wait 1", "tap Glass2"));
 		Assert.Equal (2, GameManager.Instance.i_GlassSelect);
 		string printed = Play ("wait 2.1");
-		Assert.Contains ("particles: PS1 emit 25", printed);
+		Once ("particles: PS1 emit 25", printed);
 		Assert.Contains ("sound: KidSound", printed);
 		Assert.Contains ("AdMob interstitial shown", Play ("wait 1"));
-		Assert.Contains ("Flacour Selectinon Screen", Play ("wait 1.5"));
+		Once ("Flacour Selectinon Screen", Play ("wait 1.5"));
 		Assert.Equal (12.8f, At ("tk2dCamera").x, 3);
 	}
 
@@ -112,15 +118,15 @@ public class JobTests
 	{
 		ToWater (2, 1);
 		Assert.True (IsButton ("Mechine"));
-		string printed = Play ("tap Mechine", "wait 2");
+		string printed = Play ("tap Mechine", "wait 1", "tap Mechine", "wait 2");
 		Assert.Contains ("particles: WaterParticle play", printed);
 		Assert.Contains ("sound: WaterSound", printed);
 		Assert.Equal (-0.68f, At ("WFMask").y, 3);
 		printed = Play ("wait 1.6");
 		Assert.False (IsButton ("Mechine"));
-		Assert.Contains ("particles: PS3 emit 25", printed);
-		Assert.Contains ("Chartboost shown", printed);
-		Assert.Contains ("Mask Value is : 3", Play ("wait 2.5"));
+		Once ("particles: PS3 emit 25", printed);
+		Once ("Chartboost shown", printed);
+		Once ("Mask Value is : 3", Play ("wait 2.5"));
 		Assert.Equal (25.6f, At ("tk2dCamera").x, 3);
 		Assert.True (Advertisement.IsReady ());
 	}
@@ -212,6 +218,8 @@ public class JobTests
 		Assert.InRange (At ("DOCMask").y, bottom - 0.006f, bottom);
 		Assert.Equal (8, At ("TapToDrink").x, 3);
 		Assert.Equal (-2.2f, At ("EndBtn").y, 3);
+		Advertisement.Initialize ("", false);
+		Assert.DoesNotContain ("Unity ad shown", Play ("hold DGlass 0.1"));
 	}
 
 	[Fact]
@@ -219,13 +227,18 @@ public class JobTests
 	{
 		ToDecoration (1, 1);
 		Assert.Contains ("open URL: https://play.google.com/store/apps/details?id=com.example.drink.maker", Play ("tap Rate"));
-		Play ("tap FruitNext", "tap Replay", "wait 1");
+		Play ("tap FruitNext", "tap StrawNext", "hold DGlass 6", "tap Replay", "wait 1");
 		Assert.Equal (6.4f, At ("tk2dCamera").x, 3);
 		Assert.Equal (0, At ("ButtonsFruit").y, 3);
 		foreach (string name in new[] { "Icon1", "Icon2", "Icon3", "Icon4", "Bottle", "Mechine" })
 			Assert.True (IsButton (name));
-		ToWater (3, 2);
-		Assert.Equal ("22", SpriteName ("WaterLayer"));
+		Assert.False (IsButton ("DGlass"));
+		ToDecoration (1, 2);
+		Assert.Equal ("2", SpriteName ("WaterLayer"));
+		string printed = Play ("tap FruitNext", "tap StrawNext", "hold DGlass 1");
+		Assert.DoesNotContain ("Unity ad shown", printed);
+		Once ("sound: BurpingSound", printed);
+		Assert.InRange (At ("DOCMask").y, 2.38f, 2.4f);
 		Assert.Contains ("analytics screen: MM of DrinkMaker", Play ("tap Home"));
 		Assert.Equal (0, At ("tk2dCamera").x);
 	}

@@ -141,8 +141,11 @@ namespace UnityEngine
 	public class MonoBehaviour : Component
 	{
 		internal bool started;
+		public bool enabled = true;
 
-		public void StartCoroutine (string methodName) { Player.Resume (this, (IEnumerator)Call (methodName)); }
+		public void StartCoroutine (string methodName) { Player.Resume (this, methodName, (IEnumerator)Call (methodName)); }
+
+		public void StopCoroutine (string methodName) { Player.waiting.RemoveAll (w => w.Item1 == this && w.Item2 == methodName); }
 	}
 
 	public class Renderer : Component
@@ -229,13 +232,13 @@ namespace UnityEngine
 	public static class Player
 	{
 		static int frame;
-		static List<Tuple<MonoBehaviour, IEnumerator, int>> waiting = new List<Tuple<MonoBehaviour, IEnumerator, int>> ();
+		internal static List<Tuple<MonoBehaviour, string, IEnumerator, int>> waiting = new List<Tuple<MonoBehaviour, string, IEnumerator, int>> ();
 
-		internal static void Resume (MonoBehaviour owner, IEnumerator routine)
+		internal static void Resume (MonoBehaviour owner, string name, IEnumerator routine)
 		{
 			if (!owner.destroyed && routine.MoveNext ()) {
 				WaitForSeconds wait = routine.Current as WaitForSeconds;
-				waiting.Add (Tuple.Create (owner, routine, frame + (wait == null ? 1 : (int)Math.Round (wait.seconds / Time.deltaTime))));
+				waiting.Add (Tuple.Create (owner, name, routine, frame + (wait == null ? 1 : (int)Math.Round (wait.seconds / Time.deltaTime))));
 			}
 		}
 
@@ -251,14 +254,14 @@ namespace UnityEngine
 						behaviour.started = true;
 						behaviour.Call ("Start");
 					}
-					if (!behaviour.destroyed)
+					if (!behaviour.destroyed && behaviour.enabled)
 						behaviour.Call ("Update");
 				}
 			}
-			foreach (Tuple<MonoBehaviour, IEnumerator, int> w in waiting.ToArray ()) {
-				if (w.Item3 <= frame) {
+			foreach (Tuple<MonoBehaviour, string, IEnumerator, int> w in waiting.ToArray ()) {
+				if (w.Item4 <= frame) {
 					waiting.Remove (w);
-					Resume (w.Item1, w.Item2);
+					Resume (w.Item1, w.Item2, w.Item3);
 				}
 			}
 		}

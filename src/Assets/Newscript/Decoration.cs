@@ -63,6 +63,7 @@ public class Decoration : MonoBehaviour
 			iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", (float)8, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
 			iTween.MoveTo (GameObject.Find ("EndBtn"), iTween.Hash ("y", (float)-2.2, "time", 1f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
 			GameManager.Instance.b_endbtn = false;
+			enabled = false;
 			if (UnityEngine.Advertisements.Advertisement.IsReady ()) {
 				UnityEngine.Advertisements.Advertisement.Show ();
 			}
@@ -151,5 +152,9 @@ public class Decoration : MonoBehaviour
 	void Replay ()
 	{
 		GameManager.Instance.RestFunc ();
+		Destroy (GameObject.Find ("Flavour").GetComponent<FlavourSelect> ());
+		Destroy (GameObject.Find ("WaterDrop").GetComponent<Water> ());
+		Destroy (GameObject.Find ("DGlass").GetComponent<tk2dButton> ());
+		Destroy (this);
 	}
 }

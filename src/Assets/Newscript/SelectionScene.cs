@@ -19,6 +19,7 @@ public class SelectionScene : MonoBehaviour
 	void GlassSelect (int select)
 	{
 		GameManager.Instance.i_GlassSelect = select;
+		StopCoroutine ("NextScreen");
 		StartCoroutine ("NextScreen");
 		Debug.Log ("Glass-" + GameManager.Instance.i_GlassSelect);
         

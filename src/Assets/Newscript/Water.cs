@@ -46,6 +46,7 @@ public class Water : MonoBehaviour
 		GameObject.Find ("SelectSound").audio.Play ();
 		GameObject.Find ("WaterSound").audio.Play ();
 		
+		StopCoroutine ("DecorateCall");
 		StartCoroutine ("DecorateCall");
 	}
 
