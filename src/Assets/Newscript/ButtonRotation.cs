@@ -7,8 +7,7 @@ public class ButtonRotation : MonoBehaviour
 
 	void Start ()
 	{
-		float un = (rotationValue * -1);
-		gameObject.transform.Rotate (new Vector3 (0, 0, un));
+		gameObject.transform.Rotate (new Vector3 (0, 0, -rotationValue));
 		iTween.RotateTo (gameObject, iTween.Hash ("z", rotationValue, "time", time, "looptype", iTween.LoopType.pingPong, 
 		                                          "easetype", iTween.EaseType.linear));
 	}

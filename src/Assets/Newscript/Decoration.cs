@@ -60,8 +60,8 @@ public class Decoration : MonoBehaviour
 			}
 		}
 		if (GameManager.Instance.b_endbtn) {
-			iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", (float)8, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
-			iTween.MoveTo (GameObject.Find ("EndBtn"), iTween.Hash ("y", (float)-2.2, "time", 1f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
+			iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", 8f, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
+			iTween.MoveTo (GameObject.Find ("EndBtn"), iTween.Hash ("y", -2.2f, "time", 1f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
 			GameManager.Instance.b_endbtn = false;
 			enabled = false;
 			if (UnityEngine.Advertisements.Advertisement.IsReady ()) {
@@ -99,8 +99,8 @@ public class Decoration : MonoBehaviour
 
 	void NextItemCall ()
 	{
-		iTween.MoveTo (GameObject.Find ("ButtonsFruit"), iTween.Hash ("y", (float)10, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic));
-		iTween.MoveTo (GameObject.Find ("ButtonsStraw"), iTween.Hash ("y", (float)0, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (GameObject.Find ("ButtonsFruit"), iTween.Hash ("y", 10f, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic));
+		iTween.MoveTo (GameObject.Find ("ButtonsStraw"), iTween.Hash ("y", 0f, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
 		GameObject.Find ("PS4").particleSystem.Play ();
 	}
 
@@ -112,9 +112,9 @@ public class Decoration : MonoBehaviour
 
 	void NextTOTapDrink ()
 	{
-		iTween.MoveTo (GameObject.Find ("ButtonsStraw"), iTween.Hash ("y", (float)10, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
-		iTween.MoveTo (GameObject.Find ("TextDecorate"), iTween.Hash ("y", (float)10, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
-		iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", (float)0, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
+		iTween.MoveTo (GameObject.Find ("ButtonsStraw"), iTween.Hash ("y", 10f, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (GameObject.Find ("TextDecorate"), iTween.Hash ("y", 10f, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", 0f, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
 		GameObject.Find ("PS4").particleSystem.Play ();
 		GameObject.Find ("DGlass").AddComponent<tk2dButton> ();
 		GameObject.Find ("DGlass").GetComponent<tk2dButton> ().ActionDown = "GlassDrinkBtnDown";

@@ -70,15 +70,15 @@ public class FlavourSelect : MonoBehaviour
 		}
         if (GameManager.Instance.i_GlassSelect == 1)
         {
-            iTween.MoveTo(GameObject.Find("FlavourMask"), iTween.Hash("y", (float)-0.760000f, "time", 2f, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(GameObject.Find("FlavourMask"), iTween.Hash("y", -0.76f, "time", 2f, "easetype", iTween.EaseType.linear));
         }
         else if (GameManager.Instance.i_GlassSelect == 2)
         {
-            iTween.MoveTo(GameObject.Find("FlavourMask"), iTween.Hash("y", (float)-0.9437938f, "time", 2f, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(GameObject.Find("FlavourMask"), iTween.Hash("y", -0.9437938f, "time", 2f, "easetype", iTween.EaseType.linear));
         }
         else if (GameManager.Instance.i_GlassSelect == 3)
         {
-            iTween.MoveTo(GameObject.Find("FlavourMask"), iTween.Hash("y", (float)-1.36f, "time", 2f, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(GameObject.Find("FlavourMask"), iTween.Hash("y", -1.36f, "time", 2f, "easetype", iTween.EaseType.linear));
         }
 		Destroy (GameObject.Find ("Icon1").GetComponent<tk2dButton> ());
 		Destroy (GameObject.Find ("Icon2").GetComponent<tk2dButton> ());

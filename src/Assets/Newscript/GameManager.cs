@@ -30,10 +30,10 @@ public class GameManager
 		i_GlassSelect = 1;
 		i_FlavourSelect = 1;
 		iTween.MoveTo (GameObject.Find ("tk2dCamera"), iTween.Hash ("x", 6.4f, "time", 0.3f, "easetype", iTween.EaseType.linear));
-		iTween.MoveTo (GameObject.Find ("ButtonsFruit"), iTween.Hash ("y", (float)0, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic));
-		iTween.MoveTo (GameObject.Find ("ButtonsStraw"), iTween.Hash ("y", (float)-10, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
-		iTween.MoveTo (GameObject.Find ("TextDecorate"), iTween.Hash ("y", (float)10, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
-		iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", (float)9, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
+		iTween.MoveTo (GameObject.Find ("ButtonsFruit"), iTween.Hash ("y", 0f, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic));
+		iTween.MoveTo (GameObject.Find ("ButtonsStraw"), iTween.Hash ("y", -10f, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (GameObject.Find ("TextDecorate"), iTween.Hash ("y", 10f, "time", 1, "easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (GameObject.Find ("TapToDrink"), iTween.Hash ("x", 9f, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "islocal", true));
 
 		GameObject.Find ("PS2").renderer.sortingOrder = 10;
 		GameObject.Find ("Icon1").AddComponent<tk2dButton> ();

@@ -36,11 +36,11 @@ public class Water : MonoBehaviour
 	void WaterDroping ()
 	{
 		if (GameManager.Instance.i_GlassSelect == 1) {
-            iTween.MoveTo(GameObject.Find("WFMask"), iTween.Hash("y", (float)-0.470000f, "time", 2f, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(GameObject.Find("WFMask"), iTween.Hash("y", -0.47f, "time", 2f, "easetype", iTween.EaseType.linear));
 		} else if (GameManager.Instance.i_GlassSelect == 2) {
-            iTween.MoveTo(GameObject.Find("WFMask"), iTween.Hash("y", (float)-0.6800000f, "time", 2f, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(GameObject.Find("WFMask"), iTween.Hash("y", -0.68f, "time", 2f, "easetype", iTween.EaseType.linear));
 		} else if (GameManager.Instance.i_GlassSelect == 3) {
-            iTween.MoveTo(GameObject.Find("WFMask"), iTween.Hash("y", (float)-0.7200000, "time", 2f, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(GameObject.Find("WFMask"), iTween.Hash("y", -0.72f, "time", 2f, "easetype", iTween.EaseType.linear));
 		}
 		GameObject.Find ("WaterParticle").particleSystem.Play ();
 		GameObject.Find ("SelectSound").audio.Play ();
