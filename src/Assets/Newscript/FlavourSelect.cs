@@ -8,9 +8,6 @@ public class FlavourSelect : MonoBehaviour
 	void Start ()
 	{
 		GameObject.Find("OrangeParticle").renderer.sortingOrder = 5;
-		GameObject.Find("OrangeParticle").renderer.sortingOrder = 5;
-		GameObject.Find("OrangeParticle").renderer.sortingOrder = 5;
-		GameObject.Find("OrangeParticle").renderer.sortingOrder = 5;
 		
 		GameManager.Instance.i_FlavourSelect = 1;
 		GameObject.Find ("Glasses").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("Glasses").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName ("Glass-" + GameManager.Instance.i_GlassSelect));
@@ -25,11 +22,6 @@ public class FlavourSelect : MonoBehaviour
 			GameObject.Find ("FlavourMask").transform.localPosition = new Vector3 (-0.4169655f, -1.647909f);
 		}
 		GameObject.Find ("PS2").renderer.sortingOrder = 10;
-		GameObject.Find ("Icon1").GetComponent<tk2dButton> ();
-		GameObject.Find ("Icon2").GetComponent<tk2dButton> ();
-		GameObject.Find ("Icon3").GetComponent<tk2dButton> ();
-		GameObject.Find ("Icon4").GetComponent<tk2dButton> ();
-		GameObject.Find ("Bottle").GetComponent<tk2dButton> ();
 		Debug.Log ("Flacour Selectinon Screen");
 	}
 
