@@ -47,6 +47,8 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
+
+		public static Color white { get { return new Color (1, 1, 1, 1); } }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

@@ -14,7 +14,7 @@ public class tk2dSprite : MonoBehaviour
 {
 	public tk2dSpriteCollectionData Collection;
 	public int spriteId = -1;
-	public Color color = new Color (1, 1, 1, 1);
+	public Color color = Color.white;
 
 	public void SetSprite (int newSpriteId)
 	{

@@ -74,24 +74,24 @@ public class Decoration : MonoBehaviour
 	{
 		switch (select) {
 		case 1:
-			GameObject.Find ("Strawbery").GetComponent<tk2dSprite> ().color = new Color (1.000000f, 1.000000f, 1.000000f, 1.000000f);
+			GameObject.Find ("Strawbery").GetComponent<tk2dSprite> ().color = Color.white;
 			break;
 		case 2:
-			GameObject.Find ("Orange").GetComponent<tk2dSprite> ().color = new Color (1.000000f, 1.000000f, 1.000000f, 1.000000f);
+			GameObject.Find ("Orange").GetComponent<tk2dSprite> ().color = Color.white;
 			GameObject.Find ("Orange").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("Orange").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName ("orange"));
 			break;
 		case 3:
-			GameObject.Find ("Chery").GetComponent<tk2dSprite> ().color = new Color (1.000000f, 1.000000f, 1.000000f, 1.000000f);
+			GameObject.Find ("Chery").GetComponent<tk2dSprite> ().color = Color.white;
 			break;
 		case 4:
-			GameObject.Find ("Wing").GetComponent<tk2dSprite> ().color = new Color (1.000000f, 1.000000f, 1.000000f, 1.000000f);
+			GameObject.Find ("Wing").GetComponent<tk2dSprite> ().color = Color.white;
 			break;
 		case 5:
-			GameObject.Find ("Orange").GetComponent<tk2dSprite> ().color = new Color (1.000000f, 1.000000f, 1.000000f, 1.000000f);
+			GameObject.Find ("Orange").GetComponent<tk2dSprite> ().color = Color.white;
 			GameObject.Find ("Orange").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("Orange").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName ("lemon"));
 			break;
 		case 6:
-			GameObject.Find ("WaterMelon").GetComponent<tk2dSprite> ().color = new Color (1.000000f, 1.000000f, 1.000000f, 1.000000f);
+			GameObject.Find ("WaterMelon").GetComponent<tk2dSprite> ().color = Color.white;
 			break;
 		}	
 		GameObject.Find ("SelectSound").audio.Play ();
