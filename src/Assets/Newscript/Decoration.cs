@@ -106,7 +106,7 @@ public class Decoration : MonoBehaviour
 
 	void StrawChange (int select)
 	{
-		GameObject.Find ("Straw").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("Straw").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName (string.Empty + select));
+		GameObject.Find ("Straw").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("Straw").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName (select.ToString ()));
 		GameObject.Find ("SelectSound").audio.Play ();
 	}
 

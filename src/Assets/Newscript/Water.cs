@@ -12,7 +12,7 @@ public class Water : MonoBehaviour
 		if (GameManager.Instance.i_GlassSelect == 1) {
 			GameObject.Find ("WaterLayer").transform.localPosition = new Vector3 (-0.0233016f, 0.8580132f);
 			GameObject.Find ("WFMask").transform.localPosition = new Vector3 (0.1289845f, -1.369246f);			
-			GameObject.Find ("WaterLayer").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("WaterLayer").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName (string.Empty + GameManager.Instance.i_FlavourSelect));
+			GameObject.Find ("WaterLayer").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("WaterLayer").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName (GameManager.Instance.i_FlavourSelect.ToString ()));
 		} else if (GameManager.Instance.i_GlassSelect == 2) {
 			GameObject.Find ("WaterLayer").transform.localPosition = new Vector3 (0.02665377f, 0.6415401f);
 			GameObject.Find ("WFMask").transform.localPosition = new Vector3 (0.1289845f, -1.54735f);
