@@ -151,7 +151,7 @@ public class Decoration : MonoBehaviour
 
 	void Replay ()
 	{
-		GameManager.Instance.RestFunc ();
+		GameManager.Instance.ResetGame ();
 		Destroy (GameObject.Find ("Flavour").GetComponent<FlavourSelect> ());
 		Destroy (GameObject.Find ("WaterDrop").GetComponent<Water> ());
 		Destroy (GameObject.Find ("DGlass").GetComponent<tk2dButton> ());

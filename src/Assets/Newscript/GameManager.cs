@@ -25,7 +25,7 @@ public class GameManager
 	{
 	}
 
-	public void RestFunc ()
+	public void ResetGame ()
 	{
 		i_GlassSelect = 1;
 		i_FlavourSelect = 1;
