@@ -261,10 +261,8 @@ namespace UnityEngine
 				}
 			}
 			foreach (Tuple<MonoBehaviour, string, IEnumerator, int> w in waiting.ToArray ()) {
-				if (w.Item4 <= frame) {
-					waiting.Remove (w);
+				if (w.Item4 <= frame && waiting.Remove (w))
 					Resume (w.Item1, w.Item2, w.Item3);
-				}
 			}
 		}
 	}
